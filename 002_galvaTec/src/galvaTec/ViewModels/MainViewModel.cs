@@ -39,7 +39,7 @@ namespace galvaTec
             try
             { Items.Clear(); }
             catch { }
-            if (result.Items == null)
+            if (result.Items.Count == 0)
             {
                 Items.Add(new ItemViewModel() { 
                     Term = "no results found",
