@@ -76,7 +76,10 @@ namespace galvaTec.Tests
             Assert.Contains("mtiks: Stop", analytics.ToString());
 
             MainViewModel restored = new MainViewModel();
+            List<string> changed = new List<string>();
+            restored.PropertyChanged += (o, e) => changed.Add(e.PropertyName);
             restored.LoadData(FromIso: true);
+            Assert.Contains("Items", changed);
             Assert.Equal(App.ViewModel.Items.Select(i => i.Term + i.Definition), restored.Items.Select(i => i.Term + i.Definition));
         }
     }

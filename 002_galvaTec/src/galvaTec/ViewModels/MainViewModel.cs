@@ -26,6 +26,7 @@ namespace galvaTec
             {
                 Items = new ObservableCollection<ItemViewModel>();
             }
+            NotifyPropertyChanged("Items");
         }
 
         public MainViewModel()
