@@ -5,15 +5,15 @@ namespace galvaTec
 {
     public class ItemViewModel : INotifyPropertyChanged
     {
-        private string _lineOne;
+        private string _term;
         public string Term
         {
-            get { return _lineOne; }
+            get { return _term; }
             set
             {
-                if (value != _lineOne)
+                if (value != _term)
                 {
-                    _lineOne = value;
+                    _term = value;
                     NotifyPropertyChanged("Term");
                 }
             }
@@ -33,29 +33,29 @@ namespace galvaTec
             }
         }
 
-        private string _lineTwo;
+        private string _definition;
         public string Definition
         {
-            get { return _lineTwo; }
+            get { return _definition; }
             set
             {
-                if (value != _lineTwo)
+                if (value != _definition)
                 {
-                    _lineTwo = value;
+                    _definition = value;
                     NotifyPropertyChanged("Definition");
                 }
             }
         }
 
-        private string _lineThree;
+        private string _example;
         public string Example
         {
-            get { return _lineThree; }
+            get { return _example; }
             set
             {
-                if (value != _lineThree)
+                if (value != _example)
                 {
-                    _lineThree = value;
+                    _example = value;
                     NotifyPropertyChanged("Example");
                 }
             }
